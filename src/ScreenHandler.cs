@@ -1285,7 +1285,7 @@ public class ScreenHandler : MonoBehaviour
                     GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
                     foodInfoObj.transform.localScale = Vector3.one;
                     foodInfoObj.GetComponent<Categorys>().Init(GameController.Instance.CurrentUserChannels.categories_SeriesStream[x].category_name,
-                   GameController.Instance.CurrentUserChannels.categories_SeriesStream[x].availableChannel.Count.ToString(),
+                   GameController.Instance.CurrentUserChannels.categories_SeriesStream[x].availableChannel_Stream.Count.ToString(),
                    GameController.Instance.CurrentUserChannels.categories_SeriesStream[x],
                    null);
                     x++;
@@ -2066,7 +2066,7 @@ public class ScreenHandler : MonoBehaviour
     /// Removes '/', '.', ':', '=' and '?' so that an icon URL becomes one flat file name under
     /// persistentDataPath. For example "a/b.c?x=1" becomes "abcx1.png".
     /// </summary>
-    private string ResolvePath(string fileName)
+    public string ResolvePath(string fileName)
     {
         fileName = fileName.Replace("/", "");
         fileName = fileName.Replace(".", "");
