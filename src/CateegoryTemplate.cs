@@ -17,8 +17,6 @@ public class CateegoryTemplate : MonoBehaviour
     Text StartTime;
     [SerializeField]
     Text EndTime;
-    [SerializeField]
-    Button btnChannel;
 
     //type is "LIVE" or "CATCHUP"
     public void Init(AvailableChannel channel, string type)
@@ -28,7 +26,7 @@ public class CateegoryTemplate : MonoBehaviour
         {
             StartCoroutine(LoadIcon(channel.stream_icon));
         }
-        btnChannel.onClick.AddListener(() =>
+        ChannelName.GetComponent<Button>().onClick.AddListener(() =>
         {
             if (type == "LIVE")
             {

@@ -12,8 +12,6 @@ public class Categorys : MonoBehaviour
     Text CategoryName;
     [SerializeField]
     Text ChannelCount;
-    [SerializeField]
-    Button btnCategory;
 
     //type is "Live", "Movie", or null for series
     public void Init(string name, string count, Categories category, string type)
@@ -54,6 +52,6 @@ public class Categorys : MonoBehaviour
     {
         CategoryName.text = name;
         ChannelCount.text = count;
-        btnCategory.onClick.AddListener(onClick);
+        CategoryName.GetComponent<Button>().onClick.AddListener(onClick);
     }
 }

@@ -12,15 +12,13 @@ public class ManageUser : MonoBehaviour
     [SerializeField]
     Text ServerUrl;
     [SerializeField]
-    Button btnUser;
-    [SerializeField]
     Button btnDelete;
 
     public void Init(USERDATA user)
     {
         UserName.text = user.user_info.username;
         ServerUrl.text = user.server_info.url;
-        btnUser.onClick.AddListener(() => GameController.Instance.StartCoroutine(GameController.Instance.SelectUser(user)));
+        UserName.GetComponent<Button>().onClick.AddListener(() => GameController.Instance.StartCoroutine(GameController.Instance.SelectUser(user)));
         btnDelete.onClick.AddListener(() =>
         {
             Dictionary<string, USERDATA> dictdata = DataHandler.GetUsersdata();

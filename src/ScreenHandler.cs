@@ -431,7 +431,6 @@ public class ScreenHandler : MonoBehaviour
     {
         GameController.Instance.UIControllerInstance.ChannelSearch_InputField.text = null;
         GameController.Instance.UIControllerInstance.ChannelSearch_InputField.ActivateInputField();
-        StartCoroutine(CreateChannelList(GameController.Instance.CurrentCategories));
     }
 
     public void ShowHideChannelSearchBox()
@@ -2170,12 +2169,12 @@ public class ScreenHandler : MonoBehaviour
 
                 var stopInGMT = p.stop.Split(char.Parse(" "))[0].Substring(0, 4) + "/" + p.stop.Split(char.Parse(" "))[0].Substring(4, 2) + "/" + p.stop.Split(char.Parse(" "))[0].Substring(6, 2) + " " + p.stop.Split(char.Parse(" "))[0].Substring(8, 2) + ":" + p.stop.Split(char.Parse(" "))[0].Substring(10, 2) + ":" + p.stop.Split(char.Parse(" "))[0].Substring(12, 2);
 
-                // Adding Now minus (UtcNow plus the feed offset) moves the feed time into device
-                // local time. With a feed offset of +01:00 and a device at +05:30 the shift is
+                // Adding the device's UTC offset minus the feed offset moves the feed time into
+                // device local time. With a feed offset of +01:00 and a device at +05:30 the shift is
                 // +04:30, so a programme listed at 20:00 shows as 00:30 on the next day.
-                var date22 = Convert.ToDateTime(startInGMT).Add(System.DateTime.Now - (System.DateTime.UtcNow + ts));
+                var date22 = Convert.ToDateTime(startInGMT).Add(TimeZoneInfo.Local.GetUtcOffset(System.DateTime.Now) - ts);
 
-                var date33 = Convert.ToDateTime(stopInGMT).Add(System.DateTime.Now - (System.DateTime.UtcNow + ts));
+                var date33 = Convert.ToDateTime(stopInGMT).Add(TimeZoneInfo.Local.GetUtcOffset(System.DateTime.Now) - ts);
 
                 {
                     GameObject foodInfoObj = GameObject.Instantiate<GameObject>(EpgStartTemplate, Epg_Parent);

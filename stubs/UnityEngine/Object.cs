@@ -118,6 +118,8 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         public T AddComponent<T>() where T : Component, new()
         {
@@ -148,7 +150,7 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform _parent;
@@ -156,6 +158,7 @@ namespace UnityEngine
         public Transform parent { get => _parent; set => SetParent(value); }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
+        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         public void SetParent(Transform p)
         {
