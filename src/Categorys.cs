@@ -27,13 +27,19 @@ public class Categorys : MonoBehaviour
                 GameController.Instance.Default_availableChannel = GameController.Instance.CurrentUserChannels.available_channels_LiveStream.FindAll(o => o.category_id == category.category_id);
                 screenHandler.OpenChannelListPanel(GameController.Instance.CurrentCategories);
             }
-            else if (type == "Movie")
-            {
-                screenHandler.Call_CreateMovieListbyCategory();
-            }
             else
             {
-                screenHandler.Call_CreateSeriesStreambyCategory();
+                // The movie and series lists do not close the category list themselves, and the
+                // sort and search handlers look for it by name.
+                GameObject.Find("CategoryList").SetActive(false);
+                if (type == "Movie")
+                {
+                    screenHandler.Call_CreateMovieListbyCategory();
+                }
+                else
+                {
+                    screenHandler.Call_CreateSeriesStreambyCategory();
+                }
             }
         });
     }
