@@ -48,6 +48,15 @@ public abstract class AppTest : IDisposable
         return Do("click " + user);
     }
 
+    /// <summary>Opens the sorting panel from the menu and chooses a sort.</summary>
+    protected string Sort(string label)
+    {
+        if (!Screen.Contains("menuDropDown")) Do("click MENU");
+        // The dropdown fires only when its value changes.
+        if (Screen.Contains("[SORT]")) Do("pick menuDropDown 1", "click CANCEL");
+        return Do("pick menuDropDown 2", "click " + label);
+    }
+
     /// <summary>The lines of the screen between two lines, for order checks.</summary>
     protected static string[] Lines(string screen) => screen.Split('\n').Select(l => l.Trim()).Where(l => l != "").ToArray();
 

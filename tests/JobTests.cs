@@ -75,7 +75,7 @@ public class JobTests : AppTest
         Dashboard();
         Do("click LIVE TV", "click News");
         Assert.Contains("LIVE TV | News|(SEARCH)|<64x64>|(World News)|<64x64>|(Business Daily)|(City News)", Flat(Screen));
-        Do("click MENU", "pick menuDropDown 2", "click Z-A", "click MENU");
+        Sort("Z-A");
         Assert.Contains("(World News)|(City News)|<64x64>|(Business Daily)", Flat(Screen));
         Do("click SEARCH", "type InputFieldChannel NEWS");
         Assert.Contains("InputFieldChannel: [NEWS]|(CLEAR)|<64x64>|(World News)|(City News)|(BACK)", Flat(Screen));
@@ -98,7 +98,7 @@ public class JobTests : AppTest
         Dashboard();
         Do("click MOVIES", "click Action");
         Assert.Contains("Action|(Night Chase)|(Iron Harbor)|(Desert Run)|(Sky Raid)|(MORE)|Comedy|(Wedding Mix-up)", Flat(Screen));
-        Do("click MENU", "pick menuDropDown 2", "click TOP ADDED", "click MENU");
+        Sort("TOP ADDED");
         Assert.Contains("Action|(Iron Harbor)|(Sky Raid)|(Night Chase)|(Desert Run)|(MORE)|Comedy|(Office Pets)|(Lucky Streak)|(Wedding Mix-up)|(Bad Chef)", Flat(Screen));
         Assert.Contains("(CLEAR)|Action|(Night Chase)|(MORE)|(BACK)", Flat(Do("click SEARCH", "type InputFieldMovie chase")));
         Assert.Contains("(CLEAR)|No records found|(BACK)", Flat(Do("type InputFieldMovie zzz")));
@@ -109,7 +109,7 @@ public class JobTests : AppTest
     {
         Dashboard();
         Assert.Contains("SERIES|(SEARCH)|Drama|(Harbor Lights)|(The Clinic)|(MORE)|Sci-Fi|(Orbit)", Flat(Do("click SERIES", "click Drama")));
-        Do("click MENU", "pick menuDropDown 2", "click Z-A", "click MENU");
+        Sort("Z-A");
         Assert.Contains("Drama|(The Clinic)|(Harbor Lights)", Flat(Screen));
         Assert.Contains("(CLEAR)|Sci-Fi|(Orbit)|(MORE)|(BACK)", Flat(Do("click SEARCH", "type InputFieldMovie orb")));
     }
@@ -141,7 +141,7 @@ public class JobTests : AppTest
         Dashboard();
         Do("click MOVIES", "click Comedy", "click MORE 2");
         Assert.Contains("(SEARCH)|(Wedding Mix-up)|(Office Pets)|(Bad Chef)|(Lucky Streak)|(BACK)", Flat(Screen));
-        Do("click MENU", "pick menuDropDown 2", "click A-Z", "click MENU");
+        Sort("A-Z");
         Assert.Contains("(Bad Chef)|(Lucky Streak)|(Office Pets)|(Wedding Mix-up)", Flat(Screen));
         Assert.Contains("(CLEAR)|(Office Pets)|(BACK)", Flat(Do("click SEARCH", "type InputFieldGrid PET")));
         Assert.Contains("No records found", Do("type InputFieldGrid zzz"));

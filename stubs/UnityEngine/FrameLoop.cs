@@ -115,14 +115,14 @@ namespace UnityEngine
             Time.time += Step;
         }
 
-        /// <summary>Runs frames until no coroutine waits (at most maxFrames); web requests are waited for, not spun on.</summary>
+        /// <summary>Runs frames until no coroutine waits (at most maxFrames); while web requests are pending, frames pace themselves on them.</summary>
         public static void RunUntilIdle(int maxFrames = 5000)
         {
             for (int i = 0; i < maxFrames && (coroutines.Count > 0 || i == 0); i++)
             {
                 var current = coroutines.Select(c => c.stack.Peek().Current).ToList();
                 var waits = current.OfType<AsyncOperation>().Where(o => !o.isDone).Select(o => o.task).ToArray();
-                if (waits.Length > 0 && current.All(y => y is AsyncOperation || y is Coroutine)) Task.WaitAny(waits, 30000);
+                if (waits.Length > 0) Task.WaitAny(waits, current.All(y => y is AsyncOperation || y is Coroutine) ? 30000 : 5);
                 RunFrame();
             }
         }
