@@ -456,7 +456,7 @@ public class ScreenHandler : MonoBehaviour
     {
         // Runs while the channel list is still active, so an open search box can still be found,
         // cleared and closed.
-        ShowHideChannelSearchBox();
+        if (GameObject.Find("InputFieldChannel")) ShowHideChannelSearchBox();
         DashBoardPanel.SetActive(false);
         ManageUserPanel.SetActive(false);
         loginPanel.SetActive(false);
@@ -1242,10 +1242,10 @@ public class ScreenHandler : MonoBehaviour
                 }
                 else
                 {
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
-                    foodInfoObj.transform.localScale = Vector3.one;
                     if (GameController.Instance.CurrentUserChannels.categories_Movie[x].availableChannel.Count > 0)
                     {
+                        GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
+                        foodInfoObj.transform.localScale = Vector3.one;
                         foodInfoObj.GetComponent<Categorys>().Init(GameController.Instance.CurrentUserChannels.categories_Movie[x].category_name,
                             GameController.Instance.CurrentUserChannels.categories_Movie[x].availableChannel.Count.ToString(),
                             GameController.Instance.CurrentUserChannels.categories_Movie[x],

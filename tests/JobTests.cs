@@ -82,13 +82,14 @@ public class JobTests : AppTest
         Assert.Contains("No channels found", Do("type InputFieldChannel zzz"));
         Assert.Contains("InputFieldChannel: []|<64x64>|(World News)|(City News)|<64x64>|(Business Daily)|(BACK)", Flat(Do("click CLEAR")));
         Assert.Contains("LIVE TV|(News)", Flat(Do("click BACK")));
+        Assert.Contains("LIVE TV | News|(SEARCH)|<64x64>|(World News)", Flat(Do("click News", "click BACK", "click News")));
     }
 
     [Fact]
     public void MovieAndSeriesCategoryLists()
     {
         Dashboard();
-        Assert.Contains("MOVIES|(ALL)|8|(FAVOURITES)|0|(Action)|4|(Comedy)|4", Flat(Do("click MOVIES")));
+        Assert.Contains("MOVIES|(ALL)|8|(FAVOURITES)|0|(Action)|4|(Comedy)|4|(BACK)|", Flat(Do("click MOVIES")) + "|");
         Assert.Contains("SERIES|(ALL)|3|(FAVOURITES)|0|(Drama)|2|(Sci-Fi)|1|(BACK)", Flat(Do("click BACK", "click SERIES")));
     }
 
