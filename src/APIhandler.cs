@@ -20,10 +20,18 @@ public class APIhandler : MonoBehaviour
         return UnityWebRequest.Get(url + "/" + page + "?username=" + Uri.EscapeDataString(username) + "&password=" + Uri.EscapeDataString(password) + query);
     }
 
-    UnityWebRequest PanelRequest(string page, string query)
+    //function to ask the panel for the current user; answer gets the text, and is not called on an error
+    IEnumerator Ask(string page, string query, Action<string> answer)
     {
         USERDATA user = GameController.Instance.CurrentUserData;
-        return PanelRequest(user.server_info.url, user.user_info.username, user.user_info.password, page, query);
+        UnityWebRequest request = PanelRequest(user.server_info.url, user.user_info.username, user.user_info.password, page, query);
+        yield return request.SendWebRequest();
+        if (request.error != null)
+        {
+            Debug.Log(page + query + ": " + request.error);
+            yield break;
+        }
+        answer(request.downloadHandler.text);
     }
 
     #region Login
@@ -73,14 +81,12 @@ public class APIhandler : MonoBehaviour
         string[] answers = new string[actions.Length];
         for (int i = 0; i < actions.Length; i++)
         {
-            UnityWebRequest request = PanelRequest("player_api.php", "&action=" + actions[i]);
-            yield return request.SendWebRequest();
-            if (request.error != null)
+            int index = i;
+            yield return Ask("player_api.php", "&action=" + actions[i], text => answers[index] = text);
+            if (answers[i] == null)
             {
-                Debug.Log(actions[i] + ": " + request.error);
                 yield break;
             }
-            answers[i] = request.downloadHandler.text;
         }
         USERCHANNELS channels = new USERCHANNELS();
         channels.categories_LiveStream = JsonMapper.ToObject<List<Categories>>(answers[0]);
@@ -110,42 +116,36 @@ public class APIhandler : MonoBehaviour
     #region Info
     public IEnumerator GetMovieInfo(AvailableChannel movie)
     {
-        UnityWebRequest request = PanelRequest("player_api.php", "&action=get_vod_info&vod_id=" + movie.stream_id);
-        yield return request.SendWebRequest();
-        if (request.error != null)
+        yield return Ask("player_api.php", "&action=get_vod_info&vod_id=" + movie.stream_id, text =>
         {
-            yield break;
-        }
-        JsonData info = JsonMapper.ToObject(request.downloadHandler.text)["info"];
-        GameController.Instance.UIControllerInstance.MovieInfoName.text = (string)info["name"];
-        GameController.Instance.UIControllerInstance.MovieInfoPlot.text = (string)info["plot"];
-        GameController.Instance.MovieInfoGetSuccesFully();
+            JsonData info = JsonMapper.ToObject(text)["info"];
+            GameController.Instance.UIControllerInstance.MovieInfoName.text = (string)info["name"];
+            GameController.Instance.UIControllerInstance.MovieInfoPlot.text = (string)info["plot"];
+            GameController.Instance.MovieInfoGetSuccesFully();
+        });
     }
 
     public IEnumerator GetSeriesInfo(AvailableChannel_Stream series)
     {
         GameController.Instance.currentAvailableChannel_Stream = series;
-        UnityWebRequest request = PanelRequest("player_api.php", "&action=get_series_info&series_id=" + series.series_id);
-        yield return request.SendWebRequest();
-        if (request.error != null)
+        yield return Ask("player_api.php", "&action=get_series_info&series_id=" + series.series_id, text =>
         {
-            yield break;
-        }
-        JsonData data = JsonMapper.ToObject(request.downloadHandler.text);
-        // One Categories a season, its episodes in availableEpisode.
-        List<Categories> seasons = new List<Categories>();
-        foreach (string season in data["episodes"].Keys)
-        {
-            seasons.Add(new Categories
+            JsonData data = JsonMapper.ToObject(text);
+            // One Categories a season, its episodes in availableEpisode.
+            List<Categories> seasons = new List<Categories>();
+            foreach (string season in data["episodes"].Keys)
             {
-                category_name = "Season " + season,
-                availableEpisode = JsonMapper.ToObject<List<Episode>>(data["episodes"][season].ToJson())
-            });
-        }
-        GameController.Instance.CurrentUserChannels.categories_Seasons = seasons;
-        GameController.Instance.UIControllerInstance.SeriesInfoName.text = (string)data["info"]["name"];
-        GameController.Instance.UIControllerInstance.SeriesInfoPlot.text = (string)data["info"]["plot"];
-        GameController.Instance.SeiesInfoGetSuccessFully();
+                seasons.Add(new Categories
+                {
+                    category_name = "Season " + season,
+                    availableEpisode = JsonMapper.ToObject<List<Episode>>(data["episodes"][season].ToJson())
+                });
+            }
+            GameController.Instance.CurrentUserChannels.categories_Seasons = seasons;
+            GameController.Instance.UIControllerInstance.SeriesInfoName.text = (string)data["info"]["name"];
+            GameController.Instance.UIControllerInstance.SeriesInfoPlot.text = (string)data["info"]["plot"];
+            GameController.Instance.SeiesInfoGetSuccessFully();
+        });
     }
     #endregion
 
@@ -153,21 +153,18 @@ public class APIhandler : MonoBehaviour
     //function to open the catch-up dates of a channel
     public IEnumerator GetCatchup(AvailableChannel channel)
     {
-        UnityWebRequest request = PanelRequest("player_api.php", "&action=get_simple_data_table&stream_id=" + channel.stream_id);
-        yield return request.SendWebRequest();
-        if (request.error != null)
+        yield return Ask("player_api.php", "&action=get_simple_data_table&stream_id=" + channel.stream_id, text =>
         {
-            yield break;
-        }
-        ScreenHandler screenHandler = GameController.Instance.ScreenHandlerInstance;
-        screenHandler.CatchupChannelListPanel.SetActive(false);
-        screenHandler.CatchupDateListPanel.SetActive(true);
-        for (int i = 0; i < screenHandler.CatchupDateListing_Parent.childCount; i++)
-        {
-            GameObject.Destroy(screenHandler.CatchupDateListing_Parent.GetChild(i).gameObject);
-        }
-        Loader.Instance.LoaderActivation();
-        screenHandler.StartCoroutine(screenHandler.CreateCatchupDateList(request.downloadHandler.text, channel.stream_id, channel.name));
+            ScreenHandler screenHandler = GameController.Instance.ScreenHandlerInstance;
+            screenHandler.CatchupChannelListPanel.SetActive(false);
+            screenHandler.CatchupDateListPanel.SetActive(true);
+            for (int i = 0; i < screenHandler.CatchupDateListing_Parent.childCount; i++)
+            {
+                GameObject.Destroy(screenHandler.CatchupDateListing_Parent.GetChild(i).gameObject);
+            }
+            Loader.Instance.LoaderActivation();
+            screenHandler.StartCoroutine(screenHandler.CreateCatchupDateList(text, channel.stream_id, channel.name));
+        });
     }
     #endregion
 
@@ -182,20 +179,16 @@ public class APIhandler : MonoBehaviour
     public IEnumerator Epg()
     {
         Loader.Instance.LoaderActivation();
-        UnityWebRequest request = PanelRequest("xmltv.php", "");
-        yield return request.SendWebRequest();
+        yield return Ask("xmltv.php", "", text =>
+        {
+            File.WriteAllText(Application.persistentDataPath + "/EPGDATA.bin", text);
+            GameController.Instance.CurrentEPGData = ReadEpg(text);
+            if (GameController.Instance.ScreenHandlerInstance.EpgPanel.activeSelf)
+            {
+                GameController.Instance.ScreenHandlerInstance.GenerateEpgList();
+            }
+        });
         Loader.Instance.Loaderdeactivation();
-        if (request.error != null)
-        {
-            Debug.Log("xmltv: " + request.error);
-            yield break;
-        }
-        File.WriteAllText(Application.persistentDataPath + "/EPGDATA.bin", request.downloadHandler.text);
-        GameController.Instance.CurrentEPGData = ReadEpg(request.downloadHandler.text);
-        if (GameController.Instance.ScreenHandlerInstance.EpgPanel.activeSelf)
-        {
-            GameController.Instance.ScreenHandlerInstance.GenerateEpgList();
-        }
     }
 
     public static EPGDATA ReadEpg(string xmltv)

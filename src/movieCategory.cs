@@ -1,6 +1,7 @@
 using frame8.ScrollRectItemsAdapter;
 using OneP.Samples;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
@@ -18,36 +19,35 @@ public class movieCategory : MonoBehaviour
 
     public void Init_Movie(Categories category)
     {
-        Show(category, TypeOfChannels.MOVIE);
-        btnMore.onClick.AddListener(() =>
-        {
-            OpenGrid(category);
-            SingletonMono<IPTVMovieInfinity>.instance.MoviesChannel = category.availableChannel;
-            SingletonMono<IPTVMovieInfinity>.instance.Reload();
-        });
+        Show(category, TypeOfChannels.MOVIE, () => SingletonMono<IPTVMovieInfinity>.instance.MoviesChannel = category.availableChannel);
     }
 
     public void Init_Series(Categories category)
     {
-        Show(category, TypeOfChannels.SERIES);
-        btnMore.onClick.AddListener(() =>
-        {
-            OpenGrid(category);
-            SingletonMono<IPTVMovieInfinity>.instance.Series = category.availableChannel_Stream;
-            SingletonMono<IPTVMovieInfinity>.instance.Reload();
-        });
+        Show(category, TypeOfChannels.SERIES, () => SingletonMono<IPTVMovieInfinity>.instance.Series = category.availableChannel_Stream);
     }
 
     public void Init_Episode(Categories category)
     {
-        Show(category, TypeOfChannels.EPISODE);
-        btnMore.gameObject.SetActive(false);
+        Show(category, TypeOfChannels.EPISODE, null);
     }
 
-    void Show(Categories category, TypeOfChannels type)
+    //showGrid hands the row's list to the grid; episodes have no MORE
+    void Show(Categories category, TypeOfChannels type, UnityAction showGrid)
     {
         CategoryName.text = category.category_name;
         GameController.Instance.ScreenHandlerInstance.OpenMovieListPanel(category, ScrollView, type);
+        if (showGrid == null)
+        {
+            btnMore.gameObject.SetActive(false);
+            return;
+        }
+        btnMore.onClick.AddListener(() =>
+        {
+            OpenGrid(category);
+            showGrid();
+            SingletonMono<IPTVMovieInfinity>.instance.Reload();
+        });
     }
 
     void OpenGrid(Categories category)
