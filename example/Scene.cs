@@ -159,6 +159,11 @@ public class Scene
         Obj("umpPlayerObj_Mov", canvas, false); Obj("umpPlayerObj_Live", canvas, false);
         Label(Obj("LoaderPanel", canvas, false), "LoaderText", "Loading...");
         Templates();
+        // Objects of the scene that ScreenHandler holds but no job of this code uses (player, subtitles, audio tracks).
+        var unused = Obj("Unused", canvas, false);
+        foreach (var name in new[] { "AudioList_Parent", "AudioTemplate", "NoAudioFound", "SubtitleList_Parent", "SubtitleTemplate", "NoSubtitleFound", "CatchupList_Text",
+            "Epg_StartImg", "Epg_EndImg", "Epg_TitleImg", "Epg_Descimg", "ExitPopup", "Grid_Parent", "MovieListTemplate", "MovieList_Parent", "NoRecordFoundPlayer", "SeasonListTemplate", "SeasonList_Parent" })
+            Obj(name, unused);
 
         foreach (var c in new Component[] { gc, ui, sh, main.GetComponent<Loader>() }) Wire(c, canvas);
         main.SetActive(true);
