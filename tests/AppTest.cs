@@ -57,16 +57,11 @@ public abstract class AppTest : IDisposable
         return Do("pick menuDropDown 2", "click " + label);
     }
 
-    /// <summary>The lines of the screen between two lines, for order checks.</summary>
+    /// <summary>The screen's shown lines, without indentation.</summary>
     protected static string[] Lines(string screen) => screen.Split('\n').Select(l => l.Trim()).Where(l => l != "").ToArray();
 
-    protected static void InOrder(string screen, params string[] items)
-    {
-        var lines = Lines(screen).ToList();
-        var positions = items.Select(i => lines.IndexOf(i)).ToList();
-        Assert.DoesNotContain(-1, positions);
-        Assert.Equal(positions.OrderBy(p => p), positions);
-    }
+    /// <summary>The screen on one line, "|" between its lines, for order checks.</summary>
+    protected static string Flat(string screen) => string.Join("|", Lines(screen));
 
     public void Dispose()
     {

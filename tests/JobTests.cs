@@ -9,8 +9,6 @@ public class JobTests : AppTest
 {
     string Key(string user = "demo") => user + Panel.BaseUrl;
 
-    protected static string Flat(string screen) => string.Join("|", Lines(screen));
-
     [Fact]
     public void LogInListsSavedUsersAndRefusesAWrongPassword()
     {

@@ -6,8 +6,6 @@ namespace Tests;
 /// <summary>The rules the jobs rest on.</summary>
 public class RuleTests : AppTest
 {
-    static string Flat(string screen) => string.Join("|", Lines(screen));
-
     [Theory]
     // EPG flag, channel flag, age in days, EPGDATA.bin present -> list opened, channels refreshed, guide refreshed
     [InlineData(0, 0, 2, false, false, true, false)]

@@ -13,7 +13,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         public string url { get; private set; }
@@ -38,7 +38,5 @@ namespace UnityEngine.Networking
                 error = "Cannot connect to destination host";
             }
         }
-
-        public void Dispose() { }
     }
 }

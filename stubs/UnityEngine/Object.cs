@@ -89,7 +89,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         public bool activeSelf { get; internal set; } = true;
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
 
         public GameObject(string name)
         {
