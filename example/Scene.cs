@@ -100,6 +100,7 @@ public class Scene
         Search(movies, "InputFieldMovie", sh.ShowHideMovieSearchBox, sh.ShowHideMovieSearchBoxClearIcon, "objMovieSearchBoxClear", sh.ClearInputFieldMovies);
         List(movies, "MovieList_Parent_category");
         Empty(movies, "MovieListCategory_Text", "No records found"); Btn(movies, "BACK", sh.BackMovieListPanelToDeshBoard);
+        Btn(movies, "CATEGORIES", sh.BackTomoviePanelToCategorie);
         var grid = Panel("MovieListGrid", null);
         Search(grid, "InputFieldGrid", sh.ShowHideGridSearchBox, sh.ShowHideGridSearchBoxClearIcon, "objGridSearchBoxClear", sh.ClearInputFieldGrid);
         Empty(grid, "GridNorecordFound", "No records found");

@@ -101,6 +101,7 @@ public class JobTests : AppTest
         Assert.Contains("Action|(Iron Harbor)|(Sky Raid)|(Night Chase)|(Desert Run)|(MORE)|Comedy|(Office Pets)|(Lucky Streak)|(Wedding Mix-up)|(Bad Chef)", Flat(Screen));
         Assert.Contains("(CLEAR)|Action|(Night Chase)|(MORE)|(BACK)", Flat(Do("click SEARCH", "type InputFieldMovie chase")));
         Assert.Contains("(CLEAR)|No records found|(BACK)", Flat(Do("type InputFieldMovie zzz")));
+        Assert.Contains("MOVIES|(ALL)|8|(FAVOURITES)|0|(Action)|4|(Comedy)|4|(BACK)|", Flat(Do("click CATEGORIES")) + "|");
     }
 
     [Fact]
