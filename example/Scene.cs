@@ -125,7 +125,7 @@ public class Scene
         List(catchupDates, "CatchupDateListing_Parent"); Empty(catchupDates, "CatchupDateList_Text", "No catch-up found");
         Btn(catchupDates, "BACK", () => { catchupDates.SetActive(false); catchupChannels.SetActive(true); });
         var catchupList = Panel("CatchupListPanel", null);
-        Label(catchupList, "CatchupHeading"); List(catchupList, "CatchupListing_Parent");
+        Label(catchupList, "CatchupHeading"); List(catchupList, "CatchupListing_Parent"); Empty(catchupList, "CatchupList_Text", "No catch-up found");
         Btn(catchupList, "BACK", () => { catchupList.SetActive(false); catchupDates.SetActive(true); });
 
         var account = Panel("UserInfoPanel", "ACCOUNT");
@@ -162,7 +162,7 @@ public class Scene
         Templates();
         // Objects of the scene that ScreenHandler holds but no job of this code uses (player, subtitles, audio tracks).
         var unused = Obj("Unused", canvas, false);
-        foreach (var name in new[] { "AudioList_Parent", "AudioTemplate", "NoAudioFound", "SubtitleList_Parent", "SubtitleTemplate", "NoSubtitleFound", "CatchupList_Text",
+        foreach (var name in new[] { "AudioList_Parent", "AudioTemplate", "NoAudioFound", "SubtitleList_Parent", "SubtitleTemplate", "NoSubtitleFound",
             "Epg_StartImg", "Epg_EndImg", "Epg_TitleImg", "Epg_Descimg", "ExitPopup", "Grid_Parent", "MovieListTemplate", "MovieList_Parent", "NoRecordFoundPlayer", "SeasonListTemplate", "SeasonList_Parent" })
             Obj(name, unused);
 

@@ -1328,22 +1328,26 @@ public class ScreenHandler : MonoBehaviour
         // "Default" replaces the argument's list with Default_availableChannel. The other orders
         // sort CurrentCategories' list and store the result in the argument, so callers pass
         // CurrentCategories itself. An unrecognised value leaves the list as it is.
-        if (GameController.Instance.CurrentUserData.SortData.SortChannels == "Default")
+        // The "ALL" view has no category and lists every live channel unsorted.
+        if (catergory != null)
         {
-            catergory.availableChannel = GameController.Instance.Default_availableChannel;
-        }
-        else if (GameController.Instance.CurrentUserData.SortData.SortChannels == "Ascending")
-        {
-            catergory.availableChannel = GameController.Instance.CurrentCategories.availableChannel.OrderBy(o => o.name).ToList();
-        }
-        else if (GameController.Instance.CurrentUserData.SortData.SortChannels == "Descending")
-        {
-            catergory.availableChannel = GameController.Instance.CurrentCategories.availableChannel.OrderByDescending(o => o.name).ToList();
-        }
-        else if (GameController.Instance.CurrentUserData.SortData.SortChannels == "TopAdded")
-        {
-            // "TopAdded" puts channels with the highest added value first.
-            catergory.availableChannel = GameController.Instance.CurrentCategories.availableChannel.OrderByDescending(o => o.added).ToList();
+            if (GameController.Instance.CurrentUserData.SortData.SortChannels == "Default")
+            {
+                catergory.availableChannel = GameController.Instance.Default_availableChannel;
+            }
+            else if (GameController.Instance.CurrentUserData.SortData.SortChannels == "Ascending")
+            {
+                catergory.availableChannel = GameController.Instance.CurrentCategories.availableChannel.OrderBy(o => o.name).ToList();
+            }
+            else if (GameController.Instance.CurrentUserData.SortData.SortChannels == "Descending")
+            {
+                catergory.availableChannel = GameController.Instance.CurrentCategories.availableChannel.OrderByDescending(o => o.name).ToList();
+            }
+            else if (GameController.Instance.CurrentUserData.SortData.SortChannels == "TopAdded")
+            {
+                // "TopAdded" puts channels with the highest added value first.
+                catergory.availableChannel = GameController.Instance.CurrentCategories.availableChannel.OrderByDescending(o => o.added).ToList();
+            }
         }
         if (catergory != null)
         {
@@ -2000,11 +2004,11 @@ public class ScreenHandler : MonoBehaviour
             GameObject CategoryList = GameObject.Find("CategoryList");
             if (CategoryList)
             {
-                SortTopAdded.SetActive(true);
+                SortTopAdded.SetActive(false);
             }
             else
             {
-                SortTopAdded.SetActive(false);
+                SortTopAdded.SetActive(true);
             }
             SortingPanel.SetActive(true);
         }
@@ -2157,9 +2161,9 @@ public class ScreenHandler : MonoBehaviour
             ObjEpgInstall.SetActive(false);
             // The feed's UTC offset is read once, from the first programme's start, which is taken
             // to be "<timestamp> <offset>". For "+0530", Substring(0,3) gives "+05" (5 hours) and
-            // Substring(3,2) gives "30" (30 minutes). Every programme on this channel is shifted
-            // by this single offset.
-            TimeSpan ts = new TimeSpan(int.Parse(GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].Substring(0, 3)), int.Parse(GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].Substring(3, 2)), 0);
+            // Substring(3,2) gives "30" (30 minutes), which take the offset's sign. Every programme
+            // on this channel is shifted by this single offset.
+            TimeSpan ts = new TimeSpan(int.Parse(GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].Substring(0, 3)), (GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].StartsWith("-") ? -1 : 1) * int.Parse(GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].Substring(3, 2)), 0);
             foreach (programme p in GameController.Instance.EpgPrograme)
             {
                 // The first 14 characters of the timestamp are rebuilt as "yyyy/MM/dd HH:mm:ss" so
@@ -2358,11 +2362,11 @@ public class ScreenHandler : MonoBehaviour
         {
             if (CatchupChannel.Count == 0)
             {
-                channelList_Text.SetActive(true);
+                CatchupchannelList_Text.SetActive(true);
             }
             else
             {
-                channelList_Text.SetActive(false);
+                CatchupchannelList_Text.SetActive(false);
             }
             for (int i = 0; i < CatchupChannel.Count; i++)
             {
@@ -2434,11 +2438,11 @@ public class ScreenHandler : MonoBehaviour
         GameController.Instance.UIControllerInstance.CatchupHeading.text = strDate;
         if (CatchupChannel.Count == 0)
         {
-            channelList_Text.SetActive(true);
+            CatchupList_Text.SetActive(true);
         }
         else
         {
-            channelList_Text.SetActive(false);
+            CatchupList_Text.SetActive(false);
         }
         for (int i = 0; i < CatchupChannel.Count; i++)
         {
@@ -2505,7 +2509,7 @@ public class ScreenHandler : MonoBehaviour
         {
             BackMovieListPanel();
         }
-        else if (strPanelHeading == "EPISODE" && GameController.Instance.blnMore == false)
+        else if ((strPanelHeading == "SERIES" || strPanelHeading == "EPISODE") && GameController.Instance.blnMore == false)
         {
             BackSeriesToMovieListPanel();
         }
