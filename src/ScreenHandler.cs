@@ -343,9 +343,9 @@ public class ScreenHandler : MonoBehaviour
         foreach (KeyValuePair<string, USERDATA> entry in dictdata)
         {
             {
-                GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ManageUserListTemplate, ManageUserList_Parent);
-                foodInfoObj.transform.localScale = Vector3.one;
-                foodInfoObj.GetComponent<ManageUser>().Init(entry.Value);
+                GameObject itemObj = GameObject.Instantiate<GameObject>(ManageUserListTemplate, ManageUserList_Parent);
+                itemObj.transform.localScale = Vector3.one;
+                itemObj.GetComponent<ManageUser>().Init(entry.Value);
                 // One yield per saved user.
                 yield return true;
             }
@@ -1204,9 +1204,9 @@ public class ScreenHandler : MonoBehaviour
                 // Categories without channels get no row.
                 if (GameController.Instance.CurrentUserChannels.categories_LiveStream[i].availableChannel.Count > 0)
                 {
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
-                    foodInfoObj.transform.localScale = Vector3.one;
-                    foodInfoObj.GetComponent<Categorys>().Init(GameController.Instance.CurrentUserChannels.categories_LiveStream[i].category_name,
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
+                    itemObj.transform.localScale = Vector3.one;
+                    itemObj.GetComponent<Categorys>().Init(GameController.Instance.CurrentUserChannels.categories_LiveStream[i].category_name,
                         GameController.Instance.CurrentUserChannels.categories_LiveStream[i].availableChannel.Count.ToString(),
                         GameController.Instance.CurrentUserChannels.categories_LiveStream[i],
                         "Live");
@@ -1227,26 +1227,26 @@ public class ScreenHandler : MonoBehaviour
                 // "FAVOURITES", with a fixed count of "0".
                 if (i == 0)
                 {
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
-                    foodInfoObj.transform.localScale = Vector3.one;
-                    foodInfoObj.GetComponent<Categorys>().Init("ALL",
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
+                    itemObj.transform.localScale = Vector3.one;
+                    itemObj.GetComponent<Categorys>().Init("ALL",
                         GameController.Instance.CurrentUserChannels.available_channele_Movie.Count.ToString(), null, "Movie");
                     yield return true;
                 }
                 else if (i == 1)
                 {
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
-                    foodInfoObj.transform.localScale = Vector3.one;
-                    foodInfoObj.GetComponent<Categorys>().Init("FAVOURITES", "0", null, "Movie");
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
+                    itemObj.transform.localScale = Vector3.one;
+                    itemObj.GetComponent<Categorys>().Init("FAVOURITES", "0", null, "Movie");
                     yield return true;
                 }
                 else
                 {
                     if (GameController.Instance.CurrentUserChannels.categories_Movie[x].availableChannel.Count > 0)
                     {
-                        GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
-                        foodInfoObj.transform.localScale = Vector3.one;
-                        foodInfoObj.GetComponent<Categorys>().Init(GameController.Instance.CurrentUserChannels.categories_Movie[x].category_name,
+                        GameObject itemObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
+                        itemObj.transform.localScale = Vector3.one;
+                        itemObj.GetComponent<Categorys>().Init(GameController.Instance.CurrentUserChannels.categories_Movie[x].category_name,
                             GameController.Instance.CurrentUserChannels.categories_Movie[x].availableChannel.Count.ToString(),
                             GameController.Instance.CurrentUserChannels.categories_Movie[x],
                             "Movie");
@@ -1265,25 +1265,25 @@ public class ScreenHandler : MonoBehaviour
             {
                 if (i == 0)
                 {
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
-                    foodInfoObj.transform.localScale = Vector3.one;
-                    foodInfoObj.GetComponent<Categorys>().Init("ALL",
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
+                    itemObj.transform.localScale = Vector3.one;
+                    itemObj.GetComponent<Categorys>().Init("ALL",
                         GameController.Instance.CurrentUserChannels.available_channels_SeriesStream.Count.ToString(), null,
                         null);
                     yield return true;
                 }
                 else if (i == 1)
                 {
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
-                    foodInfoObj.transform.localScale = Vector3.one;
-                    foodInfoObj.GetComponent<Categorys>().Init("FAVOURITES", "0", null, null);
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
+                    itemObj.transform.localScale = Vector3.one;
+                    itemObj.GetComponent<Categorys>().Init("FAVOURITES", "0", null, null);
                     yield return true;
                 }
                 else
                 {
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
-                    foodInfoObj.transform.localScale = Vector3.one;
-                    foodInfoObj.GetComponent<Categorys>().Init(GameController.Instance.CurrentUserChannels.categories_SeriesStream[x].category_name,
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
+                    itemObj.transform.localScale = Vector3.one;
+                    itemObj.GetComponent<Categorys>().Init(GameController.Instance.CurrentUserChannels.categories_SeriesStream[x].category_name,
                    GameController.Instance.CurrentUserChannels.categories_SeriesStream[x].availableChannel_Stream.Count.ToString(),
                    GameController.Instance.CurrentUserChannels.categories_SeriesStream[x],
                    null);
@@ -1367,9 +1367,9 @@ public class ScreenHandler : MonoBehaviour
                 }
                 for (int i = 0; i < AvailableChannelLive.Count; i++)
                 {
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ChannelLISTTemplate, ChannelListing_Parent);
-                    foodInfoObj.transform.localScale = Vector3.one;
-                    foodInfoObj.GetComponent<CateegoryTemplate>().Init(AvailableChannelLive[i], "LIVE");
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(ChannelLISTTemplate, ChannelListing_Parent);
+                    itemObj.transform.localScale = Vector3.one;
+                    itemObj.GetComponent<CateegoryTemplate>().Init(AvailableChannelLive[i], "LIVE");
                     // Yields at i = 0, 100, 200 and so on, so 250 channels are spread over three
                     // frames.
                     if (i % 100 == 0)
@@ -1388,9 +1388,9 @@ public class ScreenHandler : MonoBehaviour
                 }
                 for (int i = 0; i < catergory.availableChannel.Count; i++)
                 {
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ChannelLISTTemplate, ChannelListing_Parent);
-                    foodInfoObj.transform.localScale = Vector3.one;
-                    foodInfoObj.GetComponent<CateegoryTemplate>().Init(catergory.availableChannel[i], "LIVE");
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(ChannelLISTTemplate, ChannelListing_Parent);
+                    itemObj.transform.localScale = Vector3.one;
+                    itemObj.GetComponent<CateegoryTemplate>().Init(catergory.availableChannel[i], "LIVE");
                     // wait after every 100 files
                     if (i % 100 == 0)
                         yield return true;
@@ -1409,9 +1409,9 @@ public class ScreenHandler : MonoBehaviour
             }
             for (int i = 0; i < GameController.Instance.CurrentUserChannels.available_channels_LiveStream.Count; i++)
             {
-                GameObject foodInfoObj = GameObject.Instantiate<GameObject>(ChannelLISTTemplate, ChannelListing_Parent);
-                foodInfoObj.transform.localScale = Vector3.one;
-                foodInfoObj.GetComponent<CateegoryTemplate>().Init(GameController.Instance.CurrentUserChannels.available_channels_LiveStream[i], "LIVE");
+                GameObject itemObj = GameObject.Instantiate<GameObject>(ChannelLISTTemplate, ChannelListing_Parent);
+                itemObj.transform.localScale = Vector3.one;
+                itemObj.GetComponent<CateegoryTemplate>().Init(GameController.Instance.CurrentUserChannels.available_channels_LiveStream[i], "LIVE");
                 // wait after every 50 files
                 if (i % 50 == 0)
                     yield return true;
@@ -1563,8 +1563,8 @@ public class ScreenHandler : MonoBehaviour
                 if (AvailableChannelMovie.Count > 0)
                 {
                     blnNotFound = true;
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
-                    foodInfoObj.GetComponent<movieCategory>().Init_Movie(GameController.Instance.CurrentUserChannels.categories_Movie[i]);
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
+                    itemObj.GetComponent<movieCategory>().Init_Movie(GameController.Instance.CurrentUserChannels.categories_Movie[i]);
                 }
             }
             else
@@ -1572,8 +1572,8 @@ public class ScreenHandler : MonoBehaviour
                 if (GameController.Instance.CurrentUserChannels.categories_Movie[i].availableChannel.Count > 0)
                 {
                     blnNotFound = true;
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
-                    foodInfoObj.GetComponent<movieCategory>().Init_Movie(GameController.Instance.CurrentUserChannels.categories_Movie[i]);
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
+                    itemObj.GetComponent<movieCategory>().Init_Movie(GameController.Instance.CurrentUserChannels.categories_Movie[i]);
                 }
             }
             // The empty-state text is updated after every category, so it hides as soon as one row
@@ -1681,8 +1681,8 @@ public class ScreenHandler : MonoBehaviour
                 if (AvailableChannelSeries.Count > 0)
                 {
                     blnNotFound = true;
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
-                    foodInfoObj.GetComponent<movieCategory>().Init_Series(GameController.Instance.CurrentUserChannels.categories_SeriesStream[i]);
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
+                    itemObj.GetComponent<movieCategory>().Init_Series(GameController.Instance.CurrentUserChannels.categories_SeriesStream[i]);
                 }
             }
             else
@@ -1690,8 +1690,8 @@ public class ScreenHandler : MonoBehaviour
                 if (GameController.Instance.CurrentUserChannels.categories_SeriesStream[i].availableChannel_Stream.Count > 0)
                 {
                     blnNotFound = true;
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
-                    foodInfoObj.GetComponent<movieCategory>().Init_Series(GameController.Instance.CurrentUserChannels.categories_SeriesStream[i]);
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
+                    itemObj.GetComponent<movieCategory>().Init_Series(GameController.Instance.CurrentUserChannels.categories_SeriesStream[i]);
                 }
             }
         }
@@ -1779,8 +1779,8 @@ public class ScreenHandler : MonoBehaviour
                 if (AavailableChannelEpisode.Count > 0)
                 {
                     blnNotFound = true;
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
-                    foodInfoObj.GetComponent<movieCategory>().Init_Episode(GameController.Instance.CurrentUserChannels.categories_Seasons[i]);
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
+                    itemObj.GetComponent<movieCategory>().Init_Episode(GameController.Instance.CurrentUserChannels.categories_Seasons[i]);
                 }
             }
             else
@@ -1788,8 +1788,8 @@ public class ScreenHandler : MonoBehaviour
                 if (GameController.Instance.CurrentUserChannels.categories_Seasons[i].availableEpisode.Count > 0)
                 {
                     blnNotFound = true;
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
-                    foodInfoObj.GetComponent<movieCategory>().Init_Episode(GameController.Instance.CurrentUserChannels.categories_Seasons[i]);
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
+                    itemObj.GetComponent<movieCategory>().Init_Episode(GameController.Instance.CurrentUserChannels.categories_Seasons[i]);
                 }
             }
             yield return new WaitForSeconds(0f);
@@ -2134,26 +2134,26 @@ public class ScreenHandler : MonoBehaviour
             // The four header cells come first and all use EpgStartTemplate. Each programme below
             // also fills exactly four cells (start, end, title, description). Update sizes this
             // grid to four columns, so this count and order keep every row aligned.
-            GameObject foodInfoObj = GameObject.Instantiate<GameObject>(EpgStartTemplate, Epg_Parent);
-            foodInfoObj.transform.localScale = Vector3.one;
+            GameObject itemObj = GameObject.Instantiate<GameObject>(EpgStartTemplate, Epg_Parent);
+            itemObj.transform.localScale = Vector3.one;
             // fonts[1] marks header cells and fonts[0] programme cells, so the fonts array needs
             // at least two entries.
-            foodInfoObj.GetComponent<EpgTemplate>().Init(GameController.Instance.EpgStartTime, fonts[1]);
+            itemObj.GetComponent<EpgTemplate>().Init(GameController.Instance.EpgStartTime, fonts[1]);
         }
         {
-            GameObject foodInfoObj = GameObject.Instantiate<GameObject>(EpgStartTemplate, Epg_Parent);
-            foodInfoObj.transform.localScale = Vector3.one;
-            foodInfoObj.GetComponent<EpgTemplate>().Init(GameController.Instance.EpgEndTime, fonts[1]);
+            GameObject itemObj = GameObject.Instantiate<GameObject>(EpgStartTemplate, Epg_Parent);
+            itemObj.transform.localScale = Vector3.one;
+            itemObj.GetComponent<EpgTemplate>().Init(GameController.Instance.EpgEndTime, fonts[1]);
         }
         {
-            GameObject foodInfoObj = GameObject.Instantiate<GameObject>(EpgStartTemplate, Epg_Parent);
-            foodInfoObj.transform.localScale = Vector3.one;
-            foodInfoObj.GetComponent<EpgTemplate>().Init(GameController.Instance.EpgTitle, fonts[1]);
+            GameObject itemObj = GameObject.Instantiate<GameObject>(EpgStartTemplate, Epg_Parent);
+            itemObj.transform.localScale = Vector3.one;
+            itemObj.GetComponent<EpgTemplate>().Init(GameController.Instance.EpgTitle, fonts[1]);
         }
         {
-            GameObject foodInfoObj = GameObject.Instantiate<GameObject>(EpgStartTemplate, Epg_Parent);
-            foodInfoObj.transform.localScale = Vector3.one;
-            foodInfoObj.GetComponent<EpgTemplate>().Init(GameController.Instance.EpgDesc, fonts[1]);
+            GameObject itemObj = GameObject.Instantiate<GameObject>(EpgStartTemplate, Epg_Parent);
+            itemObj.transform.localScale = Vector3.one;
+            itemObj.GetComponent<EpgTemplate>().Init(GameController.Instance.EpgDesc, fonts[1]);
         }
         if (GameController.Instance.EpgPrograme.Count > 0)
         {
@@ -2181,33 +2181,33 @@ public class ScreenHandler : MonoBehaviour
                 var date33 = Convert.ToDateTime(stopInGMT).Add(TimeZoneInfo.Local.GetUtcOffset(System.DateTime.Now) - ts);
 
                 {
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(EpgStartTemplate, Epg_Parent);
-                    foodInfoObj.transform.localScale = Vector3.one;
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(EpgStartTemplate, Epg_Parent);
+                    itemObj.transform.localScale = Vector3.one;
                     if (PlayerPrefs.GetString("PlayerTimeFormat") == "hh")
                     {
-                        foodInfoObj.GetComponent<EpgTemplate>().Init(date22.ToString("dd-MMM-yyyy hh:mm tt"), fonts[0]);
+                        itemObj.GetComponent<EpgTemplate>().Init(date22.ToString("dd-MMM-yyyy hh:mm tt"), fonts[0]);
                     }
                     else
                     {
-                        foodInfoObj.GetComponent<EpgTemplate>().Init(date22.ToString("dd-MMM-yyyy HH:mm"), fonts[0]);
+                        itemObj.GetComponent<EpgTemplate>().Init(date22.ToString("dd-MMM-yyyy HH:mm"), fonts[0]);
                     }
                 }
                 {
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(EpgEndTimeTemplate, Epg_Parent);
-                    foodInfoObj.transform.localScale = Vector3.one;
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(EpgEndTimeTemplate, Epg_Parent);
+                    itemObj.transform.localScale = Vector3.one;
                     if (PlayerPrefs.GetString("PlayerTimeFormat") == "hh")
                     {
-                        foodInfoObj.GetComponent<EpgTemplate>().Init(date33.ToString("dd-MMM-yyyy hh:mm tt"), fonts[0]);
+                        itemObj.GetComponent<EpgTemplate>().Init(date33.ToString("dd-MMM-yyyy hh:mm tt"), fonts[0]);
                     }
                     else
                     {
-                        foodInfoObj.GetComponent<EpgTemplate>().Init(date33.ToString("dd-MMM-yyyy HH:mm"), fonts[0]);
+                        itemObj.GetComponent<EpgTemplate>().Init(date33.ToString("dd-MMM-yyyy HH:mm"), fonts[0]);
                     }
                 }
                 {
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(EpgTitleTemplate, Epg_Parent);
-                    foodInfoObj.transform.localScale = Vector3.one;
-                    foodInfoObj.GetComponent<EpgTemplate>().Init(p.title, fonts[0]);
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(EpgTitleTemplate, Epg_Parent);
+                    itemObj.transform.localScale = Vector3.one;
+                    itemObj.GetComponent<EpgTemplate>().Init(p.title, fonts[0]);
                 }
                 {
                     // A description over 150 characters is cut to its first 149 and given "...",
@@ -2216,9 +2216,9 @@ public class ScreenHandler : MonoBehaviour
                         strProgramDesc = p.desc.Substring(0, 149) + "...";
                     else
                         strProgramDesc = p.desc;
-                    GameObject foodInfoObj = GameObject.Instantiate<GameObject>(EpgDescTemplate, Epg_Parent);
-                    foodInfoObj.transform.localScale = Vector3.one;
-                    foodInfoObj.GetComponent<EpgTemplate>().Init(strProgramDesc, fonts[0]);
+                    GameObject itemObj = GameObject.Instantiate<GameObject>(EpgDescTemplate, Epg_Parent);
+                    itemObj.transform.localScale = Vector3.one;
+                    itemObj.GetComponent<EpgTemplate>().Init(strProgramDesc, fonts[0]);
                 }
                 // One yield per programme spreads the work at four instantiations per frame.
                 yield return true;
@@ -2291,9 +2291,9 @@ public class ScreenHandler : MonoBehaviour
             if (availablecatchupChannel.Count > 0)
             {
                 blnIscatchup = true;
-                GameObject foodInfoObj = GameObject.Instantiate<GameObject>(CatchupChannelTemplate, CatchupChannelList_Parent);
-                foodInfoObj.transform.localScale = Vector3.one;
-                foodInfoObj.GetComponent<Categorys>().InitCatchup(GameController.Instance.CurrentUserChannels.categories_LiveStream[i].category_name,
+                GameObject itemObj = GameObject.Instantiate<GameObject>(CatchupChannelTemplate, CatchupChannelList_Parent);
+                itemObj.transform.localScale = Vector3.one;
+                itemObj.GetComponent<Categorys>().InitCatchup(GameController.Instance.CurrentUserChannels.categories_LiveStream[i].category_name,
                     availablecatchupChannel.Count.ToString(),
                     availablecatchupChannel);
                 yield return true;
@@ -2351,9 +2351,9 @@ public class ScreenHandler : MonoBehaviour
             }
             for (int i = 0; i < AvailableChannelLive.Count; i++)
             {
-                GameObject foodInfoObj = GameObject.Instantiate<GameObject>(CatchupChannelLISTTemplate, CatchupChannelListing_Parent);
-                foodInfoObj.transform.localScale = Vector3.one;
-                foodInfoObj.GetComponent<CateegoryTemplate>().Init(AvailableChannelLive[i], "CATCHUP");
+                GameObject itemObj = GameObject.Instantiate<GameObject>(CatchupChannelLISTTemplate, CatchupChannelListing_Parent);
+                itemObj.transform.localScale = Vector3.one;
+                itemObj.GetComponent<CateegoryTemplate>().Init(AvailableChannelLive[i], "CATCHUP");
                 if (i % 100 == 0)
                     yield return true;
             }
@@ -2370,9 +2370,9 @@ public class ScreenHandler : MonoBehaviour
             }
             for (int i = 0; i < CatchupChannel.Count; i++)
             {
-                GameObject foodInfoObj = GameObject.Instantiate<GameObject>(CatchupChannelLISTTemplate, CatchupChannelListing_Parent);
-                foodInfoObj.transform.localScale = Vector3.one;
-                foodInfoObj.GetComponent<CateegoryTemplate>().Init(CatchupChannel[i], "CATCHUP");
+                GameObject itemObj = GameObject.Instantiate<GameObject>(CatchupChannelLISTTemplate, CatchupChannelListing_Parent);
+                itemObj.transform.localScale = Vector3.one;
+                itemObj.GetComponent<CateegoryTemplate>().Init(CatchupChannel[i], "CATCHUP");
                 // wait after every 100 files
                 if (i % 100 == 0)
                     yield return true;
@@ -2408,9 +2408,9 @@ public class ScreenHandler : MonoBehaviour
             // A day's entries are those whose start text contains the day in yyyy-MM-dd form, so
             // start must use that form.
             var catchupDate = catchupHasArchieve.FindAll(x => x.start.Contains(Convert.ToDateTime(dtCatchup[i].start).ToString("yyyy-MM-dd")));
-            GameObject foodInfoObj = GameObject.Instantiate<GameObject>(CatchupDateLISTTemplate, CatchupDateListing_Parent);
-            foodInfoObj.transform.localScale = Vector3.one;
-            foodInfoObj.GetComponent<Categorys>().InitCatchupDate(Convert.ToDateTime(dtCatchup[i].start).ToString("dd-MMM-yyyy"),
+            GameObject itemObj = GameObject.Instantiate<GameObject>(CatchupDateLISTTemplate, CatchupDateListing_Parent);
+            itemObj.transform.localScale = Vector3.one;
+            itemObj.GetComponent<Categorys>().InitCatchupDate(Convert.ToDateTime(dtCatchup[i].start).ToString("dd-MMM-yyyy"),
                 catchupDate.Count.ToString(),
                 catchupDate, streamid, name);
             // Yields every 100 rows, starting with the first.
@@ -2446,10 +2446,10 @@ public class ScreenHandler : MonoBehaviour
         }
         for (int i = 0; i < CatchupChannel.Count; i++)
         {
-            GameObject foodInfoObj = GameObject.Instantiate<GameObject>(CatchupLISTTemplate, CatchupListing_Parent);
-            foodInfoObj.transform.localScale = Vector3.one;
+            GameObject itemObj = GameObject.Instantiate<GameObject>(CatchupLISTTemplate, CatchupListing_Parent);
+            itemObj.transform.localScale = Vector3.one;
             // Each row gets the stream id so it can address the archive of that channel.
-            foodInfoObj.GetComponent<CateegoryTemplate>().InitCatchup(CatchupChannel[i], Streamid);
+            itemObj.GetComponent<CateegoryTemplate>().InitCatchup(CatchupChannel[i], Streamid);
             // wait after every 100 files
             if (i % 100 == 0)
                 yield return true;
