@@ -223,7 +223,7 @@ public class ScreenHandler : MonoBehaviour
     /// the start of each build.
     /// </summary>
     [HideInInspector]
-    public int x;
+    public int categoryIndex;
     /// <summary>
     /// "MOVIES", "SERIES" or "EPISODE". Search, sorting and back navigation branch on this value.
     /// </summary>
@@ -1217,9 +1217,9 @@ public class ScreenHandler : MonoBehaviour
         }
         else if (streamType == "Movie_Stream")
         {
-            // x indexes categories_Movie, offset by the two fixed rows: i = 2 uses x = 0. With 5
-            // categories the loop runs 7 times.
-            x = 0;
+            // categoryIndex indexes categories_Movie, offset by the two fixed rows: i = 2 uses
+            // categoryIndex = 0. With 5 categories the loop runs 7 times.
+            categoryIndex = 0;
             GetComponent<UIController>().SetChannelListHeading("MOVIES");
             for (int i = 0; i < GameController.Instance.CurrentUserChannels.categories_Movie.Count + 2; i++)
             {
@@ -1242,23 +1242,23 @@ public class ScreenHandler : MonoBehaviour
                 }
                 else
                 {
-                    if (GameController.Instance.CurrentUserChannels.categories_Movie[x].availableChannel.Count > 0)
+                    if (GameController.Instance.CurrentUserChannels.categories_Movie[categoryIndex].availableChannel.Count > 0)
                     {
                         GameObject itemObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
                         itemObj.transform.localScale = Vector3.one;
-                        itemObj.GetComponent<Categorys>().Init(GameController.Instance.CurrentUserChannels.categories_Movie[x].category_name,
-                            GameController.Instance.CurrentUserChannels.categories_Movie[x].availableChannel.Count.ToString(),
-                            GameController.Instance.CurrentUserChannels.categories_Movie[x],
+                        itemObj.GetComponent<Categorys>().Init(GameController.Instance.CurrentUserChannels.categories_Movie[categoryIndex].category_name,
+                            GameController.Instance.CurrentUserChannels.categories_Movie[categoryIndex].availableChannel.Count.ToString(),
+                            GameController.Instance.CurrentUserChannels.categories_Movie[categoryIndex],
                             "Movie");
                     }
-                    x++;
+                    categoryIndex++;
                     yield return true;
                 }
             }
         }
         else if (streamType == "Series_Stream")
         {
-            x = 0;
+            categoryIndex = 0;
             GetComponent<UIController>().SetChannelListHeading("SERIES");
             // Series use the same layout as movies, but pass a null type string.
             for (int i = 0; i < GameController.Instance.CurrentUserChannels.categories_SeriesStream.Count + 2; i++)
@@ -1283,11 +1283,11 @@ public class ScreenHandler : MonoBehaviour
                 {
                     GameObject itemObj = GameObject.Instantiate<GameObject>(ChannelTemplate, ChannelList_Parent);
                     itemObj.transform.localScale = Vector3.one;
-                    itemObj.GetComponent<Categorys>().Init(GameController.Instance.CurrentUserChannels.categories_SeriesStream[x].category_name,
-                   GameController.Instance.CurrentUserChannels.categories_SeriesStream[x].availableChannel_Stream.Count.ToString(),
-                   GameController.Instance.CurrentUserChannels.categories_SeriesStream[x],
+                    itemObj.GetComponent<Categorys>().Init(GameController.Instance.CurrentUserChannels.categories_SeriesStream[categoryIndex].category_name,
+                   GameController.Instance.CurrentUserChannels.categories_SeriesStream[categoryIndex].availableChannel_Stream.Count.ToString(),
+                   GameController.Instance.CurrentUserChannels.categories_SeriesStream[categoryIndex],
                    null);
-                    x++;
+                    categoryIndex++;
                     yield return true;
                 }
             }
