@@ -252,7 +252,7 @@ public class ScreenHandler : MonoBehaviour
     /// <summary>
     /// The last seen width of ChannelList_Parent. Zero forces a resize on the first frame.
     /// </summary>
-    float fltCellSize;
+    float fltListWidth;
 
     #endregion
 
@@ -1521,7 +1521,7 @@ public class ScreenHandler : MonoBehaviour
     public IEnumerator CreateMovieListbyCategory()
     {
         // The wait of half a second lets the panel appear before sorting starts.
-        bool blnNotFound = false;
+        bool blnFound = false;
         yield return new WaitForSeconds(.5f);
         if (GameController.Instance.CurrentUserData.SortData.SortMovies == "Default")
         {
@@ -1562,7 +1562,7 @@ public class ScreenHandler : MonoBehaviour
                 AvailableChannelMovie = filteredResults.ToList();
                 if (AvailableChannelMovie.Count > 0)
                 {
-                    blnNotFound = true;
+                    blnFound = true;
                     GameObject itemObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
                     itemObj.GetComponent<movieCategory>().Init_Movie(GameController.Instance.CurrentUserChannels.categories_Movie[i]);
                 }
@@ -1571,14 +1571,14 @@ public class ScreenHandler : MonoBehaviour
             {
                 if (GameController.Instance.CurrentUserChannels.categories_Movie[i].availableChannel.Count > 0)
                 {
-                    blnNotFound = true;
+                    blnFound = true;
                     GameObject itemObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
                     itemObj.GetComponent<movieCategory>().Init_Movie(GameController.Instance.CurrentUserChannels.categories_Movie[i]);
                 }
             }
             // The empty-state text is updated after every category, so it hides as soon as one row
             // exists.
-            if (blnNotFound)
+            if (blnFound)
             {
                 MovieListCategory_Text.SetActive(false);
             }
@@ -1639,7 +1639,7 @@ public class ScreenHandler : MonoBehaviour
     //function to create the list of seriesStreams according to categories
     public IEnumerator CreateSeriesStreambyCategory()
     {
-        bool blnNotFound = false;
+        bool blnFound = false;
         yield return new WaitForSeconds(.5f);
         if (GameController.Instance.CurrentUserData.SortData.SortSeries == "Default")
         {
@@ -1680,7 +1680,7 @@ public class ScreenHandler : MonoBehaviour
                 AvailableChannelSeries = filteredResults.ToList();
                 if (AvailableChannelSeries.Count > 0)
                 {
-                    blnNotFound = true;
+                    blnFound = true;
                     GameObject itemObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
                     itemObj.GetComponent<movieCategory>().Init_Series(GameController.Instance.CurrentUserChannels.categories_SeriesStream[i]);
                 }
@@ -1689,13 +1689,13 @@ public class ScreenHandler : MonoBehaviour
             {
                 if (GameController.Instance.CurrentUserChannels.categories_SeriesStream[i].availableChannel_Stream.Count > 0)
                 {
-                    blnNotFound = true;
+                    blnFound = true;
                     GameObject itemObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
                     itemObj.GetComponent<movieCategory>().Init_Series(GameController.Instance.CurrentUserChannels.categories_SeriesStream[i]);
                 }
             }
         }
-        if (blnNotFound)
+        if (blnFound)
         {
             MovieListCategory_Text.SetActive(false);
         }
@@ -1736,7 +1736,7 @@ public class ScreenHandler : MonoBehaviour
     }
     IEnumerator CreateEpisodeList()
     {
-        bool blnNotFound = false;
+        bool blnFound = false;
         yield return new WaitForSeconds(.5f);
         if (GameController.Instance.CurrentUserData.SortData.SortEpisode == "Default")
         {
@@ -1778,7 +1778,7 @@ public class ScreenHandler : MonoBehaviour
                 AavailableChannelEpisode = filteredResults.ToList();
                 if (AavailableChannelEpisode.Count > 0)
                 {
-                    blnNotFound = true;
+                    blnFound = true;
                     GameObject itemObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
                     itemObj.GetComponent<movieCategory>().Init_Episode(GameController.Instance.CurrentUserChannels.categories_Seasons[i]);
                 }
@@ -1787,14 +1787,14 @@ public class ScreenHandler : MonoBehaviour
             {
                 if (GameController.Instance.CurrentUserChannels.categories_Seasons[i].availableEpisode.Count > 0)
                 {
-                    blnNotFound = true;
+                    blnFound = true;
                     GameObject itemObj = GameObject.Instantiate<GameObject>(MovieListTemplate_category, MovieList_Parent_category);
                     itemObj.GetComponent<movieCategory>().Init_Episode(GameController.Instance.CurrentUserChannels.categories_Seasons[i]);
                 }
             }
             yield return new WaitForSeconds(0f);
         }
-        if (blnNotFound)
+        if (blnFound)
         {
             MovieListCategory_Text.SetActive(false);
         }
@@ -1882,13 +1882,13 @@ public class ScreenHandler : MonoBehaviour
         DateTxt.text = DateTime.Now.ToString("MMMM dd,yyyy");
 
         #region ScreenSetting
-        // Cell sizes are recomputed only when the width of ChannelList_Parent changes. fltCellSize
+        // Cell sizes are recomputed only when the width of ChannelList_Parent changes. fltListWidth
         // starts at 0, so the first frame always sets them. Every other grid below is resized on
         // this same trigger, not when its own width changes.
         var w = ChannelList_Parent.GetComponent<RectTransform>().rect.width;
-        if (fltCellSize != w)
+        if (fltListWidth != w)
         {
-            fltCellSize = w; ;
+            fltListWidth = w; ;
             // Dividing by 2.15 gives two columns with room left for spacing. A 1000-wide parent
             // gets cells 465.1 wide, 930.2 for the pair, leaving 69.8.
             var cellSize = new Vector2(w / 2.15f, 155.6f);
@@ -2053,7 +2053,7 @@ public class ScreenHandler : MonoBehaviour
     }
 
     //Function to check whether a cached image exists
-    private bool GetImagesFromResources(string fileName)
+    private bool IsImageCached(string fileName)
     {
         // True only when the icon file named by ResolvePath is already on disk. Nothing is
         // downloaded here.
@@ -2098,7 +2098,7 @@ public class ScreenHandler : MonoBehaviour
 
         if (!string.IsNullOrEmpty(GameController.Instance.currentAvailableChannel.stream_icon))
         {
-            if (GetImagesFromResources(GameController.Instance.currentAvailableChannel.stream_icon))
+            if (IsImageCached(GameController.Instance.currentAvailableChannel.stream_icon))
             {
                 // This repeats the character stripping in ResolvePath. Both must change together,
                 // or the existence check and the read will look at different files.
@@ -2163,7 +2163,7 @@ public class ScreenHandler : MonoBehaviour
             // to be "<timestamp> <offset>". For "+0530", Substring(0,3) gives "+05" (5 hours) and
             // Substring(3,2) gives "30" (30 minutes), which take the offset's sign. Every programme
             // on this channel is shifted by this single offset.
-            TimeSpan ts = new TimeSpan(int.Parse(GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].Substring(0, 3)), (GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].StartsWith("-") ? -1 : 1) * int.Parse(GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].Substring(3, 2)), 0);
+            TimeSpan feedOffset = new TimeSpan(int.Parse(GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].Substring(0, 3)), (GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].StartsWith("-") ? -1 : 1) * int.Parse(GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].Substring(3, 2)), 0);
             foreach (programme p in GameController.Instance.EpgPrograme)
             {
                 // The first 14 characters of the timestamp are rebuilt as "yyyy/MM/dd HH:mm:ss" so
@@ -2176,20 +2176,20 @@ public class ScreenHandler : MonoBehaviour
                 // Adding the device's UTC offset minus the feed offset moves the feed time into
                 // device local time. With a feed offset of +01:00 and a device at +05:30 the shift is
                 // +04:30, so a programme listed at 20:00 shows as 00:30 on the next day.
-                var date22 = Convert.ToDateTime(startInGMT).Add(TimeZoneInfo.Local.GetUtcOffset(System.DateTime.Now) - ts);
+                var startLocal = Convert.ToDateTime(startInGMT).Add(TimeZoneInfo.Local.GetUtcOffset(System.DateTime.Now) - feedOffset);
 
-                var date33 = Convert.ToDateTime(stopInGMT).Add(TimeZoneInfo.Local.GetUtcOffset(System.DateTime.Now) - ts);
+                var stopLocal = Convert.ToDateTime(stopInGMT).Add(TimeZoneInfo.Local.GetUtcOffset(System.DateTime.Now) - feedOffset);
 
                 {
                     GameObject itemObj = GameObject.Instantiate<GameObject>(EpgStartTemplate, Epg_Parent);
                     itemObj.transform.localScale = Vector3.one;
                     if (PlayerPrefs.GetString("PlayerTimeFormat") == "hh")
                     {
-                        itemObj.GetComponent<EpgTemplate>().Init(date22.ToString("dd-MMM-yyyy hh:mm tt"), fonts[0]);
+                        itemObj.GetComponent<EpgTemplate>().Init(startLocal.ToString("dd-MMM-yyyy hh:mm tt"), fonts[0]);
                     }
                     else
                     {
-                        itemObj.GetComponent<EpgTemplate>().Init(date22.ToString("dd-MMM-yyyy HH:mm"), fonts[0]);
+                        itemObj.GetComponent<EpgTemplate>().Init(startLocal.ToString("dd-MMM-yyyy HH:mm"), fonts[0]);
                     }
                 }
                 {
@@ -2197,11 +2197,11 @@ public class ScreenHandler : MonoBehaviour
                     itemObj.transform.localScale = Vector3.one;
                     if (PlayerPrefs.GetString("PlayerTimeFormat") == "hh")
                     {
-                        itemObj.GetComponent<EpgTemplate>().Init(date33.ToString("dd-MMM-yyyy hh:mm tt"), fonts[0]);
+                        itemObj.GetComponent<EpgTemplate>().Init(stopLocal.ToString("dd-MMM-yyyy hh:mm tt"), fonts[0]);
                     }
                     else
                     {
-                        itemObj.GetComponent<EpgTemplate>().Init(date33.ToString("dd-MMM-yyyy HH:mm"), fonts[0]);
+                        itemObj.GetComponent<EpgTemplate>().Init(stopLocal.ToString("dd-MMM-yyyy HH:mm"), fonts[0]);
                     }
                 }
                 {
@@ -2426,7 +2426,7 @@ public class ScreenHandler : MonoBehaviour
         StartCoroutine(CreateCatchupList(CatchupList, strDate, Streamid));
     }
 
-    IEnumerator CreateCatchupList(List<Catchup> CatchupChannel, string strDate, int Streamid)
+    IEnumerator CreateCatchupList(List<Catchup> CatchupList, string strDate, int Streamid)
     {
         for (int i = 0; i < CatchupListing_Parent.childCount; i++)
         {
@@ -2436,7 +2436,7 @@ public class ScreenHandler : MonoBehaviour
         CatchupListPanel.SetActive(true);
         // The list heading is the chosen date text.
         GameController.Instance.UIControllerInstance.CatchupHeading.text = strDate;
-        if (CatchupChannel.Count == 0)
+        if (CatchupList.Count == 0)
         {
             CatchupList_Text.SetActive(true);
         }
@@ -2444,12 +2444,12 @@ public class ScreenHandler : MonoBehaviour
         {
             CatchupList_Text.SetActive(false);
         }
-        for (int i = 0; i < CatchupChannel.Count; i++)
+        for (int i = 0; i < CatchupList.Count; i++)
         {
             GameObject itemObj = GameObject.Instantiate<GameObject>(CatchupLISTTemplate, CatchupListing_Parent);
             itemObj.transform.localScale = Vector3.one;
             // Each row gets the stream id so it can address the archive of that channel.
-            itemObj.GetComponent<CateegoryTemplate>().InitCatchup(CatchupChannel[i], Streamid);
+            itemObj.GetComponent<CateegoryTemplate>().InitCatchup(CatchupList[i], Streamid);
             // wait after every 100 files
             if (i % 100 == 0)
                 yield return true;
