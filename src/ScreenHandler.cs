@@ -1102,7 +1102,7 @@ public class ScreenHandler : MonoBehaviour
         // too only when EPGDATA.bin exists. Days truncates, so 23 hours gives 0 and 36 hours gives
         // 1. "ChannelAutoUpdate" must hold a date that DateTime.Parse accepts; an unset key reads
         // as an empty string and the parse throws.
-        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && ((int)(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days) / 1 >= 1)
+        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days >= 1)
         {
             if (System.IO.File.Exists(Application.persistentDataPath + "/EPGDATA.bin"))
             {
@@ -1117,7 +1117,7 @@ public class ScreenHandler : MonoBehaviour
             }
         }
         // An EPG flag of 1 with a channel flag of 0 refreshes channels only.
-        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 1 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && ((int)(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days) / 1 >= 1)
+        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 1 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days >= 1)
         {
             CheckUpdation(true, false);
             return;
@@ -1126,7 +1126,7 @@ public class ScreenHandler : MonoBehaviour
         // file is already present.
         if (File.Exists(Application.persistentDataPath + "/EPGDATA.bin"))
         {
-            if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 1) && ((int)(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days) / 1 >= 1)
+            if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 1) && (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days >= 1)
             {
                 CheckUpdation(false, true);
                 return;
@@ -1476,7 +1476,7 @@ public class ScreenHandler : MonoBehaviour
     {
         // Same update gate as in OpenCatergotyListPanel. All copies must keep the same three
         // branches in the same order.
-        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && ((int)(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days) / 1 >= 1)
+        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days >= 1)
         {
             if (System.IO.File.Exists(Application.persistentDataPath + "/EPGDATA.bin"))
             {
@@ -1489,14 +1489,14 @@ public class ScreenHandler : MonoBehaviour
                 return;
             }
         }
-        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 1 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && ((int)(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days) / 1 >= 1)
+        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 1 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days >= 1)
         {
             CheckUpdation(true, false);
             return;
         }
         if (File.Exists(Application.persistentDataPath + "/EPGDATA.bin"))
         {
-            if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 1) && ((int)(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days) / 1 >= 1)
+            if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 1) && (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days >= 1)
             {
                 CheckUpdation(false, true);
                 return;
@@ -1599,7 +1599,7 @@ public class ScreenHandler : MonoBehaviour
     {
         // Same update gate as in OpenCatergotyListPanel. When it starts an update, the series list
         // is not rebuilt during this call.
-        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && ((int)(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days) / 1 >= 1)
+        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days >= 1)
         {
             if (System.IO.File.Exists(Application.persistentDataPath + "/EPGDATA.bin"))
             {
@@ -1612,14 +1612,14 @@ public class ScreenHandler : MonoBehaviour
                 return;
             }
         }
-        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 1 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && ((int)(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days) / 1 >= 1)
+        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 1 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days >= 1)
         {
             CheckUpdation(true, false);
             return;
         }
         if (File.Exists(Application.persistentDataPath + "/EPGDATA.bin"))
         {
-            if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 1) && ((int)(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days) / 1 >= 1)
+            if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 1) && (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days >= 1)
             {
                 CheckUpdation(false, true);
                 return;
@@ -1888,42 +1888,27 @@ public class ScreenHandler : MonoBehaviour
         var w = ChannelList_Parent.GetComponent<RectTransform>().rect.width;
         if (fltListWidth != w)
         {
-            fltListWidth = w; ;
+            fltListWidth = w;
             // Dividing by 2.15 gives two columns with room left for spacing. A 1000-wide parent
             // gets cells 465.1 wide, 930.2 for the pair, leaving 69.8.
-            var cellSize = new Vector2(w / 2.15f, 155.6f);
-            ChannelList_Parent.GetComponent<GridLayoutGroup>().cellSize = cellSize;
+            ChannelList_Parent.GetComponent<GridLayoutGroup>().cellSize = new Vector2(w / 2.15f, 155.6f);
 
-            var a = ChannelListing_Parent.GetComponent<RectTransform>().rect.width;
-            var cellSize1 = new Vector2(a / 2.15f, (155.6f));
-            ChannelListing_Parent.GetComponent<GridLayoutGroup>().cellSize = cellSize1;
+            ChannelListing_Parent.GetComponent<GridLayoutGroup>().cellSize = new Vector2(ChannelListing_Parent.GetComponent<RectTransform>().rect.width / 2.15f, 155.6f);
 
-            var b = ManageUserList_Parent.GetComponent<RectTransform>().rect.width;
-            var cellSize2 = new Vector2(b / 2.15f, (160f));
-            ManageUserList_Parent.GetComponent<GridLayoutGroup>().cellSize = cellSize2;
+            ManageUserList_Parent.GetComponent<GridLayoutGroup>().cellSize = new Vector2(ManageUserList_Parent.GetComponent<RectTransform>().rect.width / 2.15f, 160f);
 
-            var c = Epg_Parent.GetComponent<RectTransform>().rect.width;
             // Dividing by 4.1 gives the four EPG columns. A 1000-wide parent gets cells about
             // 243.9 wide, which GenerateList relies on to keep start, end, title and description
             // on one row.
-            var cellSize3 = new Vector2(c / 4.1f, (150f));
-            Epg_Parent.GetComponent<GridLayoutGroup>().cellSize = cellSize3;
+            Epg_Parent.GetComponent<GridLayoutGroup>().cellSize = new Vector2(Epg_Parent.GetComponent<RectTransform>().rect.width / 4.1f, 150f);
 
-            var d = CatchupChannelList_Parent.GetComponent<RectTransform>().rect.width;
-            var cellSize5 = new Vector2(d / 2.15f, (155f));
-            CatchupChannelList_Parent.GetComponent<GridLayoutGroup>().cellSize = cellSize5;
+            CatchupChannelList_Parent.GetComponent<GridLayoutGroup>().cellSize = new Vector2(CatchupChannelList_Parent.GetComponent<RectTransform>().rect.width / 2.15f, 155f);
 
-            var e = CatchupChannelListing_Parent.GetComponent<RectTransform>().rect.width;
-            var cellSize6 = new Vector2(e / 2.15f, (155.6f));
-            CatchupChannelListing_Parent.GetComponent<GridLayoutGroup>().cellSize = cellSize6;
+            CatchupChannelListing_Parent.GetComponent<GridLayoutGroup>().cellSize = new Vector2(CatchupChannelListing_Parent.GetComponent<RectTransform>().rect.width / 2.15f, 155.6f);
 
-            var f = CatchupDateListing_Parent.GetComponent<RectTransform>().rect.width;
-            var cellSize7 = new Vector2(f / 2.15f, (155.6f));
-            CatchupDateListing_Parent.GetComponent<GridLayoutGroup>().cellSize = cellSize7;
+            CatchupDateListing_Parent.GetComponent<GridLayoutGroup>().cellSize = new Vector2(CatchupDateListing_Parent.GetComponent<RectTransform>().rect.width / 2.15f, 155.6f);
 
-            var g = CatchupListing_Parent.GetComponent<RectTransform>().rect.width;
-            var cellSize8 = new Vector2(g / 2.15f, (155.6f));
-            CatchupListing_Parent.GetComponent<GridLayoutGroup>().cellSize = cellSize8;
+            CatchupListing_Parent.GetComponent<GridLayoutGroup>().cellSize = new Vector2(CatchupListing_Parent.GetComponent<RectTransform>().rect.width / 2.15f, 155.6f);
 
             // The screen size is stored only when the cell sizes are recomputed, not on every
             // frame.
@@ -2057,8 +2042,7 @@ public class ScreenHandler : MonoBehaviour
     {
         // True only when the icon file named by ResolvePath is already on disk. Nothing is
         // downloaded here.
-        string path1 = ResolvePath(fileName);
-        if (!File.Exists(path1))
+        if (!File.Exists(ResolvePath(fileName)))
         {
             return false;
         }
@@ -2163,15 +2147,15 @@ public class ScreenHandler : MonoBehaviour
             // to be "<timestamp> <offset>". For "+0530", Substring(0,3) gives "+05" (5 hours) and
             // Substring(3,2) gives "30" (30 minutes), which take the offset's sign. Every programme
             // on this channel is shifted by this single offset.
-            TimeSpan feedOffset = new TimeSpan(int.Parse(GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].Substring(0, 3)), (GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].StartsWith("-") ? -1 : 1) * int.Parse(GameController.Instance.EpgPrograme[0].start.Split(char.Parse(" "))[1].Substring(3, 2)), 0);
+            TimeSpan feedOffset = new TimeSpan(int.Parse(GameController.Instance.EpgPrograme[0].start.Split(' ')[1].Substring(0, 3)), (GameController.Instance.EpgPrograme[0].start.Split(' ')[1].StartsWith("-") ? -1 : 1) * int.Parse(GameController.Instance.EpgPrograme[0].start.Split(' ')[1].Substring(3, 2)), 0);
             foreach (programme p in GameController.Instance.EpgPrograme)
             {
                 // The first 14 characters of the timestamp are rebuilt as "yyyy/MM/dd HH:mm:ss" so
                 // that Convert.ToDateTime can parse them. The part before the space must have at
                 // least 14 characters, or Substring throws.
-                var startInGMT = p.start.Split(char.Parse(" "))[0].Substring(0, 4) + "/" + p.start.Split(char.Parse(" "))[0].Substring(4, 2) + "/" + p.start.Split(char.Parse(" "))[0].Substring(6, 2) + " " + p.start.Split(char.Parse(" "))[0].Substring(8, 2) + ":" + p.start.Split(char.Parse(" "))[0].Substring(10, 2) + ":" + p.start.Split(char.Parse(" "))[0].Substring(12, 2);
+                var startInGMT = p.start.Split(' ')[0].Substring(0, 4) + "/" + p.start.Split(' ')[0].Substring(4, 2) + "/" + p.start.Split(' ')[0].Substring(6, 2) + " " + p.start.Split(' ')[0].Substring(8, 2) + ":" + p.start.Split(' ')[0].Substring(10, 2) + ":" + p.start.Split(' ')[0].Substring(12, 2);
 
-                var stopInGMT = p.stop.Split(char.Parse(" "))[0].Substring(0, 4) + "/" + p.stop.Split(char.Parse(" "))[0].Substring(4, 2) + "/" + p.stop.Split(char.Parse(" "))[0].Substring(6, 2) + " " + p.stop.Split(char.Parse(" "))[0].Substring(8, 2) + ":" + p.stop.Split(char.Parse(" "))[0].Substring(10, 2) + ":" + p.stop.Split(char.Parse(" "))[0].Substring(12, 2);
+                var stopInGMT = p.stop.Split(' ')[0].Substring(0, 4) + "/" + p.stop.Split(' ')[0].Substring(4, 2) + "/" + p.stop.Split(' ')[0].Substring(6, 2) + " " + p.stop.Split(' ')[0].Substring(8, 2) + ":" + p.stop.Split(' ')[0].Substring(10, 2) + ":" + p.stop.Split(' ')[0].Substring(12, 2);
 
                 // Adding the device's UTC offset minus the feed offset moves the feed time into
                 // device local time. With a feed offset of +01:00 and a device at +05:30 the shift is
@@ -2242,7 +2226,7 @@ public class ScreenHandler : MonoBehaviour
     {
         // Same update gate as in OpenCatergotyListPanel. When it starts an update, the catch-up
         // categories are not opened during this call.
-        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && ((int)(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days) / 1 >= 1)
+        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days >= 1)
         {
             if (System.IO.File.Exists(Application.persistentDataPath + "/EPGDATA.bin"))
             {
@@ -2255,14 +2239,14 @@ public class ScreenHandler : MonoBehaviour
                 return;
             }
         }
-        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 1 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && ((int)(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days) / 1 >= 1)
+        if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 1 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 0) && (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days >= 1)
         {
             CheckUpdation(true, false);
             return;
         }
         if (File.Exists(Application.persistentDataPath + "/EPGDATA.bin"))
         {
-            if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 1) && ((int)(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days) / 1 >= 1)
+            if ((PlayerPrefs.GetInt("PlayerAutoUpdateEpg") == 0 && PlayerPrefs.GetInt("PlayerChannelAutoUpdate") == 1) && (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("ChannelAutoUpdate"))).Days >= 1)
             {
                 CheckUpdation(false, true);
                 return;
@@ -2383,7 +2367,6 @@ public class ScreenHandler : MonoBehaviour
 
     public IEnumerator CreateCatchupDateList(string jsonString, int streamid, string name)
     {
-        DateTime date = Convert.ToDateTime("1/1/2000 12:00:00 AM");
         GameController.Instance.currentCatchupData = JsonMapper.ToObject<CATCHUPDATA>(jsonString);
         // Only programmes that are no longer playing and have an archive are kept, ordered by end.
         List<Catchup> catchupHasArchieve = GameController.Instance.currentCatchupData.epg_listings.FindAll(x => x.now_playing == 0 && x.has_archive == 1).OrderBy(o => o.end).ToList();
